@@ -22,6 +22,7 @@ namespace DialogConfigUser.Tests
 		{
 			int next = 0;
 			Exception failure = null;
+			bool done = false;
 			DateTime deadline = DateTime.Now.AddSeconds(30);
 			Action schedule = null;
 			schedule = () =>
@@ -30,6 +31,8 @@ namespace DialogConfigUser.Tests
 				timer.Tick += (s, e) =>
 				{
 					timer.Dispose();
+					if (done)
+						return;
 					if (failure == null && DateTime.Now > deadline)
 						failure = new TimeoutException("steps did not end: " + next);
 					if (failure == null && next < steps.Length)
@@ -52,6 +55,7 @@ namespace DialogConfigUser.Tests
 			};
 			schedule();
 			form.ShowDialog();
+			done = true;
 			if (failure != null)
 				throw new Exception("step failed", failure);
 		}
@@ -63,12 +67,22 @@ namespace DialogConfigUser.Tests
 
 		public static T Get<T>(object obj, string name)
 		{
-			return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(obj);
+			Type type = obj.GetType();
+			while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance) == null)
+				type = type.BaseType;
+			return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(obj);
 		}
 
+		/// <summary>Brings the button's tab forward, as a person must, and clicks it.</summary>
 		public static void Click(Form form, string button)
 		{
-			Get<Button>(form, button).PerformClick();
+			Button control = Get<Button>(form, button);
+			for (Control c = control; c != null; c = c.Parent)
+			{
+				if (c is TabPage)
+					((TabControl)c.Parent).SelectedTab = (TabPage)c;
+			}
+			control.PerformClick();
 		}
 
 		public static void Call(Form form, string handler)
