@@ -471,6 +471,8 @@ namespace DialogConfigUser
 				}
 				else
 				{
+					// The property dialog has already written the new user's file, so it goes too.
+					File.Delete(string.Format("{0}\\Users\\{1}.user", TotalConfig.sDirWorkProject, UserInfoStruct.EncodeUserFilename(newUser.sUsername)));
 					return;
 				}
 			}
