@@ -13,8 +13,9 @@ namespace DialogConfigUser.Tests
 {
 	/// <summary>
 	/// Shows a dialog modal and runs steps against the open forms from timers, as a person would
-	/// click; a step that opens a dialog is answered by the steps after it. After 30 s, or when a
-	/// step fails, every open form is cancelled and the failure is raised.
+	/// click; a step that opens a dialog is answered by the steps after it. When the steps are
+	/// done, after 30 s, or when a step fails, every open form is cancelled, and a failure, or a
+	/// dialog left open, is raised.
 	/// </summary>
 	static class Driver
 	{
@@ -42,14 +43,16 @@ namespace DialogConfigUser.Tests
 						try { step(); }
 						catch (Exception ex) { failure = failure ?? ex; }
 					}
-					else if (failure != null)
+					else
 					{
-						foreach (Form open in Application.OpenForms.Cast<Form>().Reverse().ToList())
+						foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().ToList())
+						{
+							if (open != form)
+								failure = failure ?? new Exception("left open: " + open.Text);
 							open.DialogResult = DialogResult.Cancel;
+						}
 						schedule();
 					}
-					else if (form.Visible)
-						form.DialogResult = DialogResult.Cancel;
 				};
 				timer.Start();
 			};
