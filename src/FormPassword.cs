@@ -39,6 +39,7 @@ namespace DialogConfigUser
 			// 
 			// labelPassword
 			// 
+			this.labelPassword.AutoSize = true;
 			this.labelPassword.Location = new System.Drawing.Point(12, 15);
 			this.labelPassword.Size = new System.Drawing.Size(110, 13);
 			this.labelPassword.Text = "New password";
@@ -52,6 +53,7 @@ namespace DialogConfigUser
 			// 
 			// labelConfirm
 			// 
+			this.labelConfirm.AutoSize = true;
 			this.labelConfirm.Location = new System.Drawing.Point(12, 44);
 			this.labelConfirm.Size = new System.Drawing.Size(110, 13);
 			this.labelConfirm.Text = "Confirm password";

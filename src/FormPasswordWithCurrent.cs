@@ -35,6 +35,7 @@ namespace DialogConfigUser
 			// 
 			// labelCurrent
 			// 
+			this.labelCurrent.AutoSize = true;
 			this.labelCurrent.Location = new System.Drawing.Point(12, 15);
 			this.labelCurrent.Size = new System.Drawing.Size(110, 13);
 			this.labelCurrent.Text = "Current password";
