@@ -780,9 +780,11 @@ namespace DialogConfigUser
 				return;
 			}
 
-			// The current settings on this form are saved before the password dialog opens. This
-			// happens even if the main dialog is later cancelled.
-			SaveConfig();
+			// The current settings on this form are saved before the password dialog opens, where
+			// this user may save them (OK enabled). This happens even if the main dialog is later
+			// cancelled.
+			if (buttonOK.Enabled)
+				SaveConfig();
 
 			int select = (int)listViewUser.SelectedItems[0].Index;
 			UserInfoStruct user = (UserInfoStruct) arrayUser[select];

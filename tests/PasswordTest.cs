@@ -82,8 +82,9 @@ namespace DialogConfigUser.Tests
 			Action<int> popup = k => { Driver.Call(form, "contextMenu1_Popup"); menu[k] = Driver.Get<MenuItem>(form, "menuItemChangePassword").Enabled; };
 			Action<string> open = name => { Driver.Select(list, list.Items.Cast<ListViewItem>().First(i => i.Text == name).Index); Driver.Click(form, "buttonPassword"); };
 			Action<int> read = k => { enabled[k] = Driver.Top<FormPassword>().buttonOK.Enabled; Driver.Top<FormPassword>().DialogResult = DialogResult.Cancel; };
-			Driver.Run(form, () => { popup(0); open("KIM"); }, () => read(0), () => open("LEE"), () => read(1));
+			Driver.Run(form, () => { popup(0); Driver.Get<CheckBox>(form, "checkBoxDoNotAllowSamePassword").Checked = true; open("KIM"); }, () => read(0), () => open("LEE"), () => read(1));
 			Assert.Equal(new[] { true, false }, enabled);
+			Assert.False(UserProtectConfig.DoNotAllowSamePassword);
 
 			form = Start("STANDARD", "BOSS");
 			Driver.Run(form, () => popup(1));
