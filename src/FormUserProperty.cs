@@ -1294,9 +1294,9 @@ namespace DialogConfigUser
       {
         // 프로젝트 폴더 확인
         string sProjectGraphicDirectory = AutoLibLocal.TotalConfig.sDirWorkProject + "\\graphic";
-        // Prefix match ignoring case; a sibling folder such as "graphic2" also passes, since only
-        // the first characters are compared.
-        if(string.Compare(sProjectGraphicDirectory, 0, openFileDialog.FileName, 0, sProjectGraphicDirectory.Length, true) != 0)
+        // Prefix match ignoring case, the separator after the folder name included, so that a
+        // sibling folder such as "graphic2" does not pass.
+        if(string.Compare(sProjectGraphicDirectory + System.IO.Path.DirectorySeparatorChar, 0, openFileDialog.FileName, 0, sProjectGraphicDirectory.Length + 1, true) != 0)
         {
           if(NetTools.Tools.IsLangKorean())
             MessageBox.Show("프로젝트 폴더에 있는 모듈 파일만 사용할 수 있습니다.", "폴더 오류");
@@ -1314,6 +1314,7 @@ namespace DialogConfigUser
           sInitialDirectory = System.IO.Path.GetDirectoryName(openFileDialog.FileName);
         }
       }
+      openFileDialog.Dispose();
     }
 
     /// <summary>
@@ -1332,12 +1333,14 @@ namespace DialogConfigUser
           {
             // 이미 목록에 있음.
             listBoxMembers.SelectedIndex = i;
+            formSelectUser.Dispose();
             return;
           }
         }
         // 추가.
         listBoxMembers.Items.Add(formSelectUser.sSelectedUser);
       }
+      formSelectUser.Dispose();
     }
 
     private void buttonDeleteMember_Click(object sender, System.EventArgs e)
