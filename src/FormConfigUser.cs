@@ -630,8 +630,8 @@ namespace DialogConfigUser
 
 			// The list view index is used straight as an index into arrayUser. This holds only
 			// while the two stay parallel.
-			int select = (int)listViewUser.SelectedItems[0].Index;
-			UserInfoStruct user = (UserInfoStruct)arrayUser[select];
+			int select = listViewUser.SelectedItems[0].Index;
+			UserInfoStruct user = arrayUser[select];
 
 			FormUserProperty dlg = new FormUserProperty(user, GroupInfoStruct.arrayGroups, arrayUser, true);
 			dlg.textBoxUsername.ReadOnly = true;
@@ -673,8 +673,8 @@ namespace DialogConfigUser
 				return;
 			}
 
-			int select = (int)listViewUser.SelectedItems[0].Index;
-			UserInfoStruct userInfo = (UserInfoStruct)arrayUser[select];
+			int select = listViewUser.SelectedItems[0].Index;
+			UserInfoStruct userInfo = arrayUser[select];
 
 			if(Tools.IsLangKorean())
             {
@@ -786,8 +786,8 @@ namespace DialogConfigUser
 			if (buttonOK.Enabled)
 				SaveConfig();
 
-			int select = (int)listViewUser.SelectedItems[0].Index;
-			UserInfoStruct user = (UserInfoStruct) arrayUser[select];
+			int select = listViewUser.SelectedItems[0].Index;
+			UserInfoStruct user = arrayUser[select];
 
 			if (TotalConfig.eOemType == EnumOemType.SK_OBBEREX)
 			{
@@ -891,7 +891,7 @@ namespace DialogConfigUser
 			byte[] newValue = new byte[passcode.Length * 2];
 			for (int i = 0; i < passcode.Length; i++)
 			{
-				int charWord = (int)passcode[i];
+				int charWord = passcode[i];
 				newValue[i * 2] = (byte)(charWord % 256);
 				newValue[i * 2 + 1] = (byte)(charWord / 256);
 			}
@@ -997,8 +997,8 @@ namespace DialogConfigUser
 				return;
 			}
 
-			int select = (int)listViewGroups.SelectedItems[0].Index;
-			GroupInfoStruct userGroup = (GroupInfoStruct)GroupInfoStruct.arrayGroups[select];
+			int select = listViewGroups.SelectedItems[0].Index;
+			GroupInfoStruct userGroup = GroupInfoStruct.arrayGroups[select];
 
 			if(Tools.IsLangKorean())
             {
@@ -1032,8 +1032,8 @@ namespace DialogConfigUser
 
 			// The group name is read-only, for the same reason as for users. Only the description
 			// column is refreshed afterwards.
-			int select = (int)listViewGroups.SelectedItems[0].Index;
-			GroupInfoStruct user = (GroupInfoStruct) GroupInfoStruct.arrayGroups[select];
+			int select = listViewGroups.SelectedItems[0].Index;
+			GroupInfoStruct user = GroupInfoStruct.arrayGroups[select];
 
 			FormUserProperty dlg = new FormUserProperty(user, GroupInfoStruct.arrayGroups, arrayUser, true);
 			dlg.textBoxUsername.ReadOnly = true;

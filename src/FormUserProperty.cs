@@ -916,7 +916,7 @@ namespace DialogConfigUser
         bool bHaveRight = false;
         for(int j = 0; j < infoUser.arrayTag.Count; j++)
         {
-          if((string)infoUser.arrayTag[j] == tagStruct.tag)
+          if(infoUser.arrayTag[j] == tagStruct.tag)
           {
             bHaveRight = true;
             break;
@@ -1098,7 +1098,7 @@ namespace DialogConfigUser
         {
           // Groups are compared by name with case ignored; this also blocks a user taking a
           // group's name.
-          AutoLibLocal.GroupInfoStruct group = (AutoLibLocal.GroupInfoStruct)arrayGroups[i];
+          AutoLibLocal.GroupInfoStruct group = arrayGroups[i];
           if(string.Compare(sTempUsername, group.sUsername, true)  == 0)
           {
             if(NetTools.Tools.IsLangKorean())
@@ -1110,7 +1110,7 @@ namespace DialogConfigUser
         }
         for(int i = 0; i < arrayUsers.Count; i++)
         {
-          AutoLibLocal.UserInfoStruct user = (AutoLibLocal.UserInfoStruct)arrayUsers[i];
+          AutoLibLocal.UserInfoStruct user = arrayUsers[i];
           if(string.Compare(sTempUsername, user.sUsername, true)  == 0)
           {
             if(NetTools.Tools.IsLangKorean())
