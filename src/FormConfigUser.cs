@@ -969,16 +969,16 @@ namespace DialogConfigUser
 		/// </summary>
 		private void buttonAddGroup_Click(object sender, EventArgs e)
 		{
-			GroupInfoStruct newUser = new GroupInfoStruct();
-			newUser.sUsername = "GROUP";
-			FormUserProperty dlg = new FormUserProperty(newUser, GroupInfoStruct.arrayGroups, arrayUser, false);
+			GroupInfoStruct newGroup = new GroupInfoStruct();
+			newGroup.sUsername = "GROUP";
+			FormUserProperty dlg = new FormUserProperty(newGroup, GroupInfoStruct.arrayGroups, arrayUser, false);
 			dlg.TopMost = this.TopMost;
 			dlg.StartPosition = FormStartPosition.CenterParent;
 			if (dlg.ShowDialog(this) == DialogResult.OK)
 			{
-				GroupInfoStruct.arrayGroups.Add(newUser);
-				ListViewItem item = listViewGroups.Items.Add(newUser.sUsername);
-				item.SubItems.Add(newUser.sDescription);
+				GroupInfoStruct.arrayGroups.Add(newGroup);
+				ListViewItem item = listViewGroups.Items.Add(newGroup.sUsername);
+				item.SubItems.Add(newGroup.sDescription);
 			}
 		}
 
@@ -1033,15 +1033,15 @@ namespace DialogConfigUser
 			// The group name is read-only, for the same reason as for users. Only the description
 			// column is refreshed afterwards.
 			int select = listViewGroups.SelectedItems[0].Index;
-			GroupInfoStruct user = GroupInfoStruct.arrayGroups[select];
+			GroupInfoStruct group = GroupInfoStruct.arrayGroups[select];
 
-			FormUserProperty dlg = new FormUserProperty(user, GroupInfoStruct.arrayGroups, arrayUser, true);
+			FormUserProperty dlg = new FormUserProperty(group, GroupInfoStruct.arrayGroups, arrayUser, true);
 			dlg.textBoxUsername.ReadOnly = true;
 			dlg.TopMost = this.TopMost;
 			dlg.StartPosition = FormStartPosition.CenterParent;
 			if (dlg.ShowDialog(this) == DialogResult.OK)
 			{
-				listViewGroups.Items[select].SubItems[1].Text = user.sDescription;
+				listViewGroups.Items[select].SubItems[1].Text = group.sDescription;
 			}
 		}
 

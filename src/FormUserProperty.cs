@@ -639,7 +639,7 @@ namespace DialogConfigUser
       this.checkBoxRightTagMemberAlarmActive.BackgroundImage = null;
       this.checkBoxRightTagMemberAlarmActive.Font = null;
       this.checkBoxRightTagMemberAlarmActive.Name = "checkBoxRightTagMemberAlarmActive";
-      this.checkBoxRightTagMemberAlarmActive.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+      this.checkBoxRightTagMemberAlarmActive.CheckedChanged += new System.EventHandler(this.checkBoxRightTagMemberAlarmActive_CheckedChanged);
       // 
       // checkBoxRightTagMemberViewRange
       // 
@@ -1276,7 +1276,7 @@ namespace DialogConfigUser
 
     }
 
-    private void checkBox1_CheckedChanged(object sender, System.EventArgs e)
+    private void checkBoxRightTagMemberAlarmActive_CheckedChanged(object sender, System.EventArgs e)
     {
     }
 
